@@ -89,9 +89,8 @@ public class FinalTrigger : MonoBehaviour {
 				RccCanv.SetActive(false);
 				CompletePnl.SetActive(true);
 				gamePlayPnl.SetActive(false);
-				// This replaces the array slot with carName[0] rather than copying its text into
-				// it.
-				namee[0]= carName[0];
+				// The complete panel lists the player first, from carName[0].
+				namee[0].text = carName[0].text;
 				namee[1].text = "Steve";
 				namee[2].text = "Alex";
 				adBool1 = true;
@@ -138,8 +137,7 @@ public class FinalTrigger : MonoBehaviour {
 			RccCanv.SetActive(false);
 			levelFail.SetActive(true);
 			PausePnl.SetActive(false);
-			// Reads carName[0..2] through countt; countt is never reset, so a second pass reads
-			// carName[3..5].
+			// Reads carName[0..2] through countt.
 			for(int i=3;i<6;i++){
 				namee[i].text = carName[countt].text;
 				countt++;
@@ -175,13 +173,14 @@ public class FinalTrigger : MonoBehaviour {
 			}
 
 		}
-		// A third arrival shows the fail panel again and reuses countt from the previous pass.
+		// A third arrival shows the fail panel again, reading the three names from carName[0].
 		if(count==3){
 			print("Count:"+count);
 			Time.timeScale=0.00000000001f;
 			RccCanv.SetActive(false);
 			levelFail.SetActive(true);
 			PausePnl.SetActive(false);
+			countt = 0;
 			for(int i=3;i<6;i++){
 				namee[i].text = carName[countt].text;
 				countt++;
