@@ -89,12 +89,16 @@ public static class Host
 	}
 
 	/// <summary>
-	/// Loads the scene asked for, then gives each behaviour newly on screen Awake and Start.
+	/// Loads the scene asked for, which starts it, or gives each behaviour newly on screen Awake
+	/// and Start.
 	/// </summary>
 	static void AfterFrame()
 	{
 		if (SceneManager.sceneToLoad != null)
+		{
 			Load(SceneManager.sceneToLoad);
+			return;
+		}
 		List<MonoBehaviour> waking = Behaviours().Where(started.Add).ToList();
 		foreach (MonoBehaviour behaviour in waking)
 			Call(behaviour, "Awake");
