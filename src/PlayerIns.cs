@@ -51,7 +51,7 @@ public class PlayerIns : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		adBool1 = true;
-		adBool2 = true;
+		adBool2 = false;
 		print ("value of bool L1  :" +MainMenuHandler.L1);
 		print ("Levels are   :" +PlayerPrefs.GetInt ("levels"));
 		print ("CAR2 are   :" +PlayerPrefs.GetInt ("car2"));
@@ -292,8 +292,10 @@ public class PlayerIns : MonoBehaviour {
 	{
 		aud.Play ();
 		// Unlocks the next level by adding 1 to the saved "levels" count before going back to the
-		// menu.
-		PlayerPrefs.SetInt ("levels", PlayerPrefs.GetInt ("levels") + 1);
+		// menu, only when the level just played is the last one reached; a replay unlocks nothing.
+		if (PlayerPrefs.GetInt ("levels") == System.Array.IndexOf (new [] {MainMenuHandler.L1, MainMenuHandler.L2, MainMenuHandler.L3, MainMenuHandler.L4, MainMenuHandler.L5, MainMenuHandler.L6}, true) + 1) {
+			PlayerPrefs.SetInt ("levels", PlayerPrefs.GetInt ("levels") + 1);
+		}
 		SceneManager.LoadScene ("MainMenu");
 		// The lines after LoadScene still run in this frame, so the time scale and flag resets
 		// still apply.

@@ -374,6 +374,9 @@ public class GameTests
 		Assert.Equal(2, PlayerPrefs.GetInt("levels"));
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 		Assert.Equal(1, Time.timeScale);
+		Race(1);
+		Play("enter Player", "Nextbtn");
+		Assert.Equal(2, PlayerPrefs.GetInt("levels"));
 	}
 
 	[Fact]
