@@ -107,15 +107,11 @@ public class MainMenuHandler : MonoBehaviour {
 
 	void AdClose(string eventName, string msg)
 	{
-		
-		Admob a = admob.Admob.Instance();
-
-		
 		if (eventName == AdmobEvent.onAdClosed)
 		{
 			// A negative loadtime makes Update hide the loading panel on the next frame.
 			loadtime = -1;
-			a.loadInterstitial();
+			admob.Admob.Instance().loadInterstitial();
 		}
 		
 	}
