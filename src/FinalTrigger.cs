@@ -11,7 +11,7 @@ public class FinalTrigger : MonoBehaviour {
 	public GameObject CompletePnl;
 	public GameObject levelFail;
 	public GameObject PausePnl;
-	public UnityEngine.UI.Text[] carName ;
+	public Text[] carName ;
 	int count;
 	int countt;
 	public static  bool timeTrue=false;
@@ -26,7 +26,7 @@ public class FinalTrigger : MonoBehaviour {
 
 	void Start()
 	{
-		// tim is set here but never read in the shown code.
+		// tim is set here but never read.
 		tim = 20f;
 	}
 
